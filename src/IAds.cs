@@ -1,0 +1,10 @@
+public interface IAds
+{
+	void ini ();
+
+	void LoadAds ();
+
+	void ShowAds ();
+
+	bool IsAviableIntersitial ();
+}

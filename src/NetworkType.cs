@@ -1,0 +1,10 @@
+public enum NetworkType
+{
+	Facebook,
+	AppLovin,
+	UnityAd,
+	Ironsorce,
+	ChartBoost,
+	StartaApp,
+	Orgy
+}
