@@ -169,6 +169,7 @@ public class Scene
 		var controller = player.GetComponent<CharacterController> ();
 		return player.CurrentState + " at " + player.transform.position + " speed " + player.speed.ToString ("F2")
 			+ (controller.isGrounded ? "" : " airborne") + (controller.height < player.StandingHeight ? " ducking" : "")
+			+ (player.GetComponent<FlickerRenderer> ().enabled ? " flickering" : "")
 			+ " | " + game.scoreText.text + " | timer " + game.timerBar.fillAmount.ToString ("F2")
 			+ " distance " + game.distanceFillBar.fillAmount.ToString ("F2") + " | " + game.coinText.text
 			+ " | combo " + player.comboScore + (game.comboIncText.activeSelf ? " +100" : "")

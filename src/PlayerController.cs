@@ -169,6 +169,8 @@ public class PlayerController : MonoBehaviour
         skateBoardTransform.GetComponent<Rigidbody> ().constraints = RigidbodyConstraints.FreezeAll;
         skateBoardTransform.GetComponent<BoxCollider> ().enabled = false;
         m_Rigidbody = GetComponent<Rigidbody> ();
+        flicker = GetComponent<FlickerRenderer> ();
+        dragDistance = Screen.height * 15 / 100;
 
     camAnimator = Camera.main.GetComponent<Animator>();
         // These numbers interact with GenerateCheckPoint: it raises totalTimer to 24 and copies
@@ -274,6 +276,24 @@ public class PlayerController : MonoBehaviour
                     // multiplier 40 gives about 0.33.
                     PlayerHorizontalMovement = Input.acceleration.x * Time.deltaTime * accelerationMultipler;
                 }
+                if (ButtonMode)
+                {
+                    PlayerHorizontalMovement = rightButtonPress ? 1 : leftButtonPress ? -1 : 0;
+                }
+
+                if (Input.GetMouseButtonDown (0))
+                {
+                    fp = Input.mousePosition;
+                }
+                if (Input.GetMouseButtonUp (0))
+                {
+                    lp = Input.mousePosition;
+                    // A vertical drag longer than dragDistance is a swipe in its direction.
+                    if (Mathf.Abs (lp.y - fp.y) > dragDistance)
+                    {
+                        (lp.y > fp.y ? AceEvents.OnSwipeUp : AceEvents.OnSwipeDown)?.Invoke (this, null);
+                    }
+                }
 
                 if (Input.GetKeyDown (KeyCode.DownArrow) || Input.GetKeyDown (KeyCode.S) || Input.GetKeyDown (KeyCode.JoystickButton1))
                 {
@@ -345,6 +365,8 @@ public class PlayerController : MonoBehaviour
         // gravity and moveDirection, so after death only gravity acts.
         if (CurrentState != PlayerStates.Idle)
         {
+            // Only the alive player steers, while a button is held or the device is tilted.
+            buttonDown = CurrentState == PlayerStates.PayerAlive && PlayerHorizontalMovement != 0;
             if (buttonDown && canChangeLane)
             {
                 // Only one lane change can run at a time. HorizontalMovementCoroutine sets this
@@ -405,6 +427,15 @@ public class PlayerController : MonoBehaviour
 
     private void OnDownPress ()
     {
+        // The Bend state plays and the controller stays low for downAnim seconds.
+        playerAnimator.Play (downStateValue);
+        controller.height = DownHeight;
+        controller.center = DownPosistion;
+        StartCoroutine (AceHelper.waitThenCallback (downAnim, () =>
+        {
+            controller.height = StandingHeight;
+            controller.center = StandingPosition;
+        }));
     }
 
     private void OnUpPress ()

@@ -141,4 +141,80 @@ public class JobTests
 		Assert.True (scene.game.gameOverPanel.activeSelf);
 		Assert.Contains ("ad: Facebook interstitial shown", output);
 	}
+
+	[Fact]
+	public void SwipeUpJumpsInTiltMode ()
+	{
+		var scene = Started (true);
+		Assert.Contains ("sound: Jump", Output.Of (() => scene.Swipe (500)));
+		Assert.False (scene.player.controller.isGrounded);
+	}
+
+	[Fact]
+	public void DownButtonDucksForAWhile ()
+	{
+		var scene = Started ();
+		scene.Press ("Button_Down");
+		Assert.Contains ("Play " + Animator.StringToHash ("Base Layer.Bend"), scene.player.playerAnimator.asked);
+		Assert.Equal (scene.player.DownHeight, scene.player.controller.height);
+		Assert.Equal (scene.player.DownPosistion, scene.player.controller.center);
+		scene.Run (scene.player.downAnim);
+		Assert.Equal (scene.player.StandingHeight, scene.player.controller.height);
+		Assert.Equal (scene.player.StandingPosition, scene.player.controller.center);
+	}
+
+	[Fact]
+	public void HeldButtonsSteerToTheirSideAndLettingGoStops ()
+	{
+		var scene = Started ();
+		scene.Hold ("Button_Right");
+		scene.Run (0.3f);
+		float x = Position (scene).x;
+		Assert.True (x > 0.5f);
+		scene.Release ("Button_Right");
+		scene.Run (0.2f);
+		x = Position (scene).x;
+		scene.Run (0.5f);
+		Assert.Equal (x, Position (scene).x);
+		scene.Hold ("Button_Left");
+		scene.Run (0.3f);
+		Assert.True (Position (scene).x < x - 0.5f);
+	}
+
+	[Fact]
+	public void TiltSteersToItsSideAndLevelStops ()
+	{
+		var scene = Started (true);
+		scene.Tilt (-1);
+		scene.Run (0.5f);
+		float x = Position (scene).x;
+		Assert.True (x < -0.5f);
+		scene.Tilt (0);
+		scene.Run (0.2f);
+		x = Position (scene).x;
+		scene.Run (0.5f);
+		Assert.Equal (x, Position (scene).x);
+	}
+
+	[Fact]
+	public void RespawnPutsTheBoardBackAndTheFlickeringPlayerTenUnitsBack ()
+	{
+		var scene = Started ();
+		scene.Run (27);
+		float z = Position (scene).z;
+		var flicker = scene.player.GetComponent<FlickerRenderer> ();
+		scene.Press ("respawn");
+		Assert.False (scene.game.gameOverPanel.activeSelf);
+		Assert.Equal (PlayerStates.PayerAlive, scene.player.CurrentState);
+		Assert.Equal (z - 10, Position (scene).z, 1);
+		Assert.Same (scene.player.transform, scene.player.skateBoardTransform.parent);
+		Assert.Equal (RigidbodyConstraints.FreezeAll, scene.player.skateBoardTransform.GetComponent<Rigidbody> ().constraints);
+		Assert.False (scene.player.skateBoardTransform.GetComponent<BoxCollider> ().enabled);
+		Assert.True (flicker.enabled);
+		Assert.True (Physics.GetIgnoreLayerCollision (8, 9));
+		scene.Run (3);
+		Assert.False (flicker.enabled);
+		Assert.True (flicker.mesh.enabled);
+		Assert.False (Physics.GetIgnoreLayerCollision (8, 9));
+	}
 }
