@@ -77,6 +77,8 @@ public class Scene
 
 		foreach (string name in new[] { "play", "pause", "respawn", "Button_Up", "Button_Down", "Button_Right", "Button_Left" })
 			scene.buttons[name] = Placeholder<AceButton> (name, true);
+		// The first frame runs Start, as the scene's loading does.
+		scene.Run (FrameTime);
 		return scene;
 	}
 
