@@ -139,8 +139,10 @@ public class Scene
 	// The player runs into a coin, combo, powerup or the next checkpoint.
 	public GameObject Touch (string kind)
 	{
-		GameObject thing = GameObject.FindGameObjectsWithTag ("CheckPoint").Last ();
-		if (kind != "checkpoint") {
+		GameObject thing;
+		if (kind == "checkpoint")
+			thing = GameObject.FindGameObjectsWithTag ("CheckPoint").Last ();
+		else {
 			thing = new GameObject (kind) { tag = char.ToUpper (kind[0]) + kind.Substring (1) };
 			thing.transform.position = player.transform.position + new Vector3 (0, 0, 2);
 			thing.AddComponent<BoxCollider> ();
@@ -168,7 +170,7 @@ public class Scene
 
 	public string Status ()
 	{
-		var controller = player.GetComponent<CharacterController> ();
+		var controller = player.controller;
 		return player.CurrentState + " at " + player.transform.position + " speed " + player.speed.ToString ("F2")
 			+ (controller.isGrounded ? "" : " airborne") + (controller.height < player.StandingHeight ? " ducking" : "")
 			+ (player.GetComponent<FlickerRenderer> ().enabled ? " flickering" : "")
