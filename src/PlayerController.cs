@@ -567,9 +567,9 @@ public class PlayerController : MonoBehaviour
     {
 
 
-        // Pickups and checkpoints are only registered in the alive state. Nothing is counted
-        // during Powerup, Idle or after death.
-        if (CurrentState != PlayerStates.PayerAlive)
+        // Pickups are only registered in the alive state, checkpoints also during Powerup, so a
+        // power-up never skips the refill. Nothing is counted during Idle or after death.
+        if (CurrentState != PlayerStates.PayerAlive && !(CurrentState == PlayerStates.Powerup && incoming.CompareTag (checkPointTag)))
             return;
         GameObject gb = incoming.gameObject;
         var name = gb.GetComponent<Collider> ().name;

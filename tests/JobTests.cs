@@ -92,6 +92,7 @@ public class JobTests
 		Assert.Equal (PlayerStates.Powerup, scene.player.CurrentState);
 		Assert.Equal (1.5f, Time.timeScale);
 		Assert.Equal (timer + 3f / 20, scene.game.timerBar.fillAmount, 4);
+		Assert.Contains ("sound: checkpoint", Output.Of (() => scene.Touch ("checkpoint")));
 		scene.Run (12 / 1.5f + 0.1f);
 		Assert.Equal (PlayerStates.PayerAlive, scene.player.CurrentState);
 		Assert.Equal (10, scene.player.speed, 2);
