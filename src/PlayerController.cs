@@ -208,6 +208,8 @@ public class PlayerController : MonoBehaviour
             yield return waitOneSec;
             timer--;
         }
+        // Kept for a respawn, which restores it.
+        currentSpeed = speed;
         // This removes one unit of speed per frame for the whole-number part. A speed of 8.7 takes
         // 8 frames and leaves 0.7.
         int temp = (int) speed;
@@ -519,6 +521,15 @@ public class PlayerController : MonoBehaviour
         // The player respawns centred, 10 units behind the point of death.
         thisTranfrom.position = new Vector3 (0, 1, thisTranfrom.position.z - 10f);
         CurrentState = PlayerStates.PayerAlive;
+        // After a time-out, the countdown starts again with a full timer and the speed from before
+        // the slowdown.
+        if (timer <= 0)
+        {
+            timer = totalTimer;
+            speed = currentSpeed;
+            StopCoroutine (timerCoroutine);
+            timerCoroutine = StartCoroutine (TimerCoroutine ());
+        }
         flicker.enabled = true;
         iGnoreCollisions = true;
         // Collisions between layers 8 and 9 are ignored for 3 scaled seconds while the player

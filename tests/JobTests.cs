@@ -207,7 +207,7 @@ public class JobTests
 		scene.Press ("respawn");
 		Assert.False (scene.game.gameOverPanel.activeSelf);
 		Assert.Equal (PlayerStates.PayerAlive, scene.player.CurrentState);
-		Assert.Equal (z - 10, Position (scene).z, 1);
+		Assert.Equal (z - 10 + 2 * 8 * Scene.FrameTime, Position (scene).z, 1);
 		Assert.Same (scene.player.transform, scene.player.skateBoardTransform.parent);
 		Assert.Equal (RigidbodyConstraints.FreezeAll, scene.player.skateBoardTransform.GetComponent<Rigidbody> ().constraints);
 		Assert.False (scene.player.skateBoardTransform.GetComponent<BoxCollider> ().enabled);
@@ -217,5 +217,8 @@ public class JobTests
 		Assert.False (flicker.enabled);
 		Assert.True (flicker.mesh.enabled);
 		Assert.False (Physics.GetIgnoreLayerCollision (8, 9));
+		Assert.Equal (8, scene.player.speed, 0);
+		scene.Run (19);
+		Assert.True (scene.game.gameOverPanel.activeSelf);
 	}
 }
