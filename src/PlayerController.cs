@@ -187,11 +187,11 @@ public class PlayerController : MonoBehaviour
     // function which adds distance checkpoint
     void GenerateCheckPoint ()
     {
-        GameObject ceckPoin = Instantiate (checkPointPrefab, new Vector3 (0, 0.1f, transform.position.z + nextCheckPointDistance), checkPointPrefab.transform.rotation);
+        GameObject newCheckPoint = Instantiate (checkPointPrefab, new Vector3 (0, 0.1f, transform.position.z + nextCheckPointDistance), checkPointPrefab.transform.rotation);
         // Each checkpoint lies 20 units further ahead than the last: 150, then 170, then 190. It
         // also grants one more second than the previous one.
         nextCheckPointDistance += 20f;
-        checkPoint = ceckPoin.transform;
+        checkPoint = newCheckPoint.transform;
         // This is the denominator for the distance bar. It is measured from the player's position
         // when the checkpoint is spawned, so the bar starts at 0 and reaches 1 at the checkpoint.
         totalDistance = checkPoint.position.z - thisTranfrom.position.z;
@@ -212,8 +212,8 @@ public class PlayerController : MonoBehaviour
         currentSpeed = speed;
         // This removes one unit of speed per frame for the whole-number part. A speed of 8.7 takes
         // 8 frames and leaves 0.7.
-        int temp = (int) speed;
-        for (int i = 0; i < temp; i++)
+        int wholeSpeed = (int) speed;
+        for (int i = 0; i < wholeSpeed; i++)
         {
             speed--;
             yield return null;
@@ -358,10 +358,9 @@ public class PlayerController : MonoBehaviour
         }
 
 
-        // This clamps the height (y), despite the variable name. Sideways position is limited to
-        // -2.4..2.6.
-        float clampedZValue = Mathf.Clamp(thisPosition.y, 0.6f, 3f);
-        thisTranfrom.position = new Vector3(Mathf.Clamp(thisPosition.x, -2.4f, 2.6f), clampedZValue, thisPosition.z);
+        // This clamps the height (y). Sideways position is limited to -2.4..2.6.
+        float clampedYValue = Mathf.Clamp(thisPosition.y, 0.6f, 3f);
+        thisTranfrom.position = new Vector3(Mathf.Clamp(thisPosition.x, -2.4f, 2.6f), clampedYValue, thisPosition.z);
 
         // Idle, which is entered on pause, stops all movement. Every other state still applies
         // gravity and moveDirection, so after death only gravity acts.
