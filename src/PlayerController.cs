@@ -243,7 +243,7 @@ public class PlayerController : MonoBehaviour
         Gamecontroller.instance.distanceFillBar.fillAmount = 1 - (remDist / totalDistance);
         score = (int) (thisTranfrom.position.z - startPosZ);
         Gamecontroller.instance.scoreText.text = "Score: " + score;
-        Gamecontroller.instance.timerBar.fillAmount = (float) timer / (float) totalTimer;
+        Gamecontroller.instance.timerBar.fillAmount = (float) timer / totalTimer;
         thisPosition = thisTranfrom.position;
         int playerPos = Mathf.RoundToInt(thisPosition.z);
         switch (CurrentState)
@@ -260,7 +260,7 @@ public class PlayerController : MonoBehaviour
                     isStartetd = true;
                     // Apart from the lane change, this is the only place where moveDirection.z
                     // takes the value of speed.
-                    moveDirection = new Vector3(0 * HorizontalSpeed, 0, speed);
+                    moveDirection = new Vector3(0, 0, speed);
                     playerAnimator.SetBool("skating", true);
                     StartCoroutine(SetRotation());
                 }
@@ -405,7 +405,7 @@ public class PlayerController : MonoBehaviour
             yield return wait;
         }
         canChangeLane = true;
-        moveDirection = new Vector3(0 * HorizontalSpeed, 0, speed);
+        moveDirection = new Vector3(0, 0, speed);
     }
 
     private void SwipeUp (object Obj, EventArgs Args)
@@ -581,8 +581,7 @@ public class PlayerController : MonoBehaviour
         // power-up never skips the refill. Nothing is counted during Idle or after death.
         if (CurrentState != PlayerStates.PayerAlive && !(CurrentState == PlayerStates.Powerup && incoming.CompareTag (checkPointTag)))
             return;
-        GameObject gb = incoming.gameObject;
-        var name = gb.GetComponent<Collider> ().name;
+        var name = incoming.name;
 
         if (incoming.CompareTag (checkPointTag))
         {
@@ -688,7 +687,7 @@ public class PlayerController : MonoBehaviour
              if (incomingRigidBody == null || incomingRigidBody.gameObject != incoming.gameObject)
             incomingRigidBody = incoming.gameObject.GetComponent<Rigidbody>();
             
-            if (isPlayerOnShieldPower == true)
+            if (isPlayerOnShieldPower)
             {
                 // The push scales with speed: at speed 8 this is a force of 800 within a radius of
                 // 5 around the player.
