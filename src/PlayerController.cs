@@ -324,7 +324,7 @@ public class PlayerController : MonoBehaviour
                 else
                 {
                     thisTranfrom.rotation = Quaternion.Slerp
-                        (thisTranfrom.rotation, Quaternion.Euler (0, 0, 0), 0.3f);
+                        (thisTranfrom.rotation, Quaternion.identity, 0.3f);
                 }
 
                 if (AceEvents.AddDistance != null)

@@ -330,6 +330,8 @@ namespace UnityEngine
 	{
 		public Vector3 eulerAngles;
 
+		public static Quaternion identity => new Quaternion ();
+
 		public static Quaternion Euler (float x, float y, float z) => new Quaternion { eulerAngles = new Vector3 (x, y, z) };
 
 		public static Quaternion Slerp (Quaternion a, Quaternion b, float t) => new Quaternion { eulerAngles = Vector3.Lerp (a.eulerAngles, b.eulerAngles, t) };
