@@ -3,8 +3,8 @@ using UnityEngine;
 using Xunit;
 using static PlayerController;
 
-// One test a job of the runner, played through the example's scene and the stand-in's frames.
-public class JobTests
+// Tests of the runner, played through the example's scene and the stand-in's frames.
+public class RunnerTests
 {
 	static Scene Started (bool tilt = false)
 	{
